@@ -260,8 +260,8 @@ namespace Sudoku.Net {
 				// Images are read from an images folder beside the executable; num files draw
 				// givens, user_num files draw player digits. A missing file makes the Bitmap
 				// constructor throw while the form is built.
-				string filename = path+@"\images\num"+i+".bmp";
-				string filename2 = path+@"\images\user_num"+i+".bmp";
+				string filename = Path.Combine(path, "images", "num"+i+".bmp");
+				string filename2 = Path.Combine(path, "images", "user_num"+i+".bmp");
 				
 				// Spara bilderna i en array
 				numbers[i-1] = new Bitmap(filename);
