@@ -172,7 +172,7 @@ namespace Sudoku.Net {
 			if(!can_move) { return; }
 			
 			// Om musknappen släpps innanför brickans ram... och vi dragit en siffra...
-			if(selectedNumber!=0 && e.X>left && e.X<left+(numSize+3)*9 && e.Y>top && e.Y<top+(numSize+3)*9) {
+			if(selectedNumber!=0 && e.X>left && e.X<left+(numSize+3)*9-3 && e.Y>top && e.Y<top+(numSize+3)*9-3) {
 				int tmpx = (e.X-left)*9 / ((numSize+3)*9-3);
 				int tmpy = (e.Y-top)*9 / ((numSize+3)*9-3);
 				selectedPosition = new Position(tmpx, tmpy);
@@ -186,7 +186,7 @@ namespace Sudoku.Net {
 			// Om vi har ett "selectedPosition"...
 			if(selectedPosition!=null) {
 				// Om musknappen som nu lyfts, lyfts innanför brickans ram,...
-				if(e.X>left && e.X<left+(numSize+3)*9 && e.Y>top && e.Y<top+(numSize+3)*9) {
+				if(e.X>left && e.X<left+(numSize+3)*9-3 && e.Y>top && e.Y<top+(numSize+3)*9-3) {
 					// Omvandla till Grid-koordinater
 					int tmpx = (e.X-left)*9 / ((numSize+3)*9-3);
 					int tmpy = (e.Y-top)*9 / ((numSize+3)*9-3);
