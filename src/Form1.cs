@@ -148,6 +148,8 @@ namespace Sudoku.Net {
 		public void MyClose(Object sender, System.ComponentModel.CancelEventArgs e) {}
 		
 		private void MouseDowner(object sender, MouseEventArgs e) {
+			// A palette digit dropped off the board must not follow a later drag on the board.
+			selectedNumber = 0;
 			// Om musknappen trycks ner i numbers-fältet...
 			if(e.Y<top) {
 				// Palette slots are numSize+5 = 25 px wide from numbersLeft; e.X = 60 gives
