@@ -152,8 +152,9 @@ namespace Sudoku.Net.Tests {
 			Assert.Equal(Grid.GIVEN, s.Test(given, (byte)(s.GetValue(given)%9+1)));
 
 			// Hint leaves the digits that neither a given nor a player digit in the row, column and box holds.
-			s.Set(Cells().First(p => p.y==open.y && p.x!=open.x && !s.IsGiven(p)), 9);
-			var seen = Cells().Where(p => p.x==open.x || p.y==open.y || (p.x/3==open.x/3 && p.y/3==open.y/3)).Select(p => (int)s.GetValue(p));
+			var peers = Cells().Where(p => p.x==open.x || p.y==open.y || (p.x/3==open.x/3 && p.y/3==open.y/3));
+			s.Set(peers.First(p => (p.x!=open.x || p.y!=open.y) && !s.IsGiven(p)), s.Hint(open).First(v => v!=Grid.NONSET));
+			var seen = peers.Select(p => (int)s.GetValue(p));
 			Assert.Equal(Enumerable.Range(1, 9).Except(seen), s.Hint(open).Where(v => v!=Grid.NONSET).Select(v => (int)v));
 
 			// Solve: the player's digits, here the givens of s, become the givens of a solution that agrees.
