@@ -53,6 +53,7 @@ namespace Sudoku.Net {
 			this.Enabled = true;
 			// Add all numbers
 			AddNumbers(g);
+			g.Dispose();
 			
 			// Create a new Sudoku
 			s = new Sudoku();
@@ -233,7 +234,8 @@ namespace Sudoku.Net {
 		public void RememberState(Object sender, EventArgs e) {
 			s.Remember();
 			// Recall becomes reachable only after a state has been stored; new game, open and
-			// finish detach it.
+			// finish detach it. Removing it first keeps one copy attached however often this runs.
+			menuRecall.Click-=recaller;
 			menuRecall.Click+=recaller;
 		}
 		
@@ -266,11 +268,14 @@ namespace Sudoku.Net {
 				string filename2 = Path.Combine(path, "images", "user_num"+i+".bmp");
 				
 				// Spara bilderna i en array
-				numbers[i-1] = new Bitmap(filename);
-				// Scaled to a numSize square; the index is the digit minus one.
-				numbers[i-1] = new Bitmap(numbers[i-1], numSize, numSize);
-				user_numbers[i-1] = new Bitmap(filename2);
-				user_numbers[i-1] = new Bitmap(user_numbers[i-1], numSize, numSize);
+				// Scaled to a numSize square; the index is the digit minus one. The file-backed
+				// originals are disposed so the image files are not held open.
+				using(Bitmap original = new Bitmap(filename)) {
+					numbers[i-1] = new Bitmap(original, numSize, numSize);
+				}
+				using(Bitmap original = new Bitmap(filename2)) {
+					user_numbers[i-1] = new Bitmap(original, numSize, numSize);
+				}
 			}
 		}
 		
@@ -299,6 +304,7 @@ namespace Sudoku.Net {
 					this.DrawBox(g, pen, 2+j*(size/3)+left, 2+i*(size/3)+top, j, i);
 				}
 			}
+			pen.Dispose();
 		}
 		
 		private void DrawNumbers(Graphics g) {

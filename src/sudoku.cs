@@ -56,9 +56,10 @@ Note that the setting methods only change user set cells.
 		/// A <see cref="System.String"/>
 		/// </param>
 		public void Open(string filename) {
-			StreamReader sr = new StreamReader(filename);
-			grid.FromFile(sr);
-			sr.Close();
+			// using closes the reader also when FromFile throws on a malformed file.
+			using(StreamReader sr = new StreamReader(filename)) {
+				grid.FromFile(sr);
+			}
 		}
 		
 		/// <summary>
@@ -810,7 +811,8 @@ Note that the setting methods only change user set cells.
 			if(IsGiven(from)) {
 				playfield[to.x, to.y] = given[from.x, from.y];
 			}
-			else {
+			// A player digit dropped on its own cell stays, rather than being copied and then cleared.
+			else if(from.x!=to.x || from.y!=to.y) {
 				playfield[to.x, to.y] = playfield[from.x, from.y];
 				playfield[from.x, from.y] = NONSET;
 			}

@@ -18,6 +18,10 @@ namespace Sudoku.Net.Tests {
 				MenuHandler(new ToolStripMenuItem(text), EventArgs.Empty);
 			}
 
+			public void Recall() {
+				((ToolStripMenuItem)typeof(Form1).GetField("menuRecall", BindingFlags.NonPublic|BindingFlags.Instance).GetValue(this)).PerformClick();
+			}
+
 			internal Sudoku Game {
 				get { return (Sudoku)typeof(Form1).GetField("s", BindingFlags.NonPublic|BindingFlags.Instance).GetValue(this); }
 			}
@@ -51,6 +55,26 @@ namespace Sudoku.Net.Tests {
 				// Cells are about 22.7 px apart from the board's corner at (20, 75).
 				form.Drag(30+given.x*204/9, 85+given.y*204/9, 30+open.x*204/9, 85+open.y*204/9);
 				Assert.Equal(s.GetValue(given), s.GetValue(open));
+			}
+		}
+
+		[Fact]
+		public void RecallBringsBackRememberedDigitsUntilANewGame() {
+			using(UserForm form = new UserForm()) {
+				form.Choose("Lätt");
+				Sudoku s = form.Game;
+				Position open = SudokuTests.Open(s, 0);
+				s.Set(open, 1);
+				form.RememberState(null, EventArgs.Empty);
+				form.RememberState(null, EventArgs.Empty);
+				s.Set(open, 2);
+				form.Recall();
+				Assert.Equal(1, s.GetValue(open));
+				form.Choose("Lätt");
+				open = SudokuTests.Open(s, 0);
+				s.Set(open, 3);
+				form.Recall();
+				Assert.Equal(3, s.GetValue(open));
 			}
 		}
 
