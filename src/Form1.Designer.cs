@@ -9,10 +9,10 @@ namespace Sudoku.Net
 		private System.Windows.Forms.MenuStrip menuStrip1;
 		private System.Windows.Forms.ToolStripMenuItem spelToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem nyttToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem menuItem2;
-		private System.Windows.Forms.ToolStripMenuItem menuItem3;
-		private System.Windows.Forms.ToolStripMenuItem menuItem4;
-		private System.Windows.Forms.ToolStripMenuItem menuItem5;
+		private System.Windows.Forms.ToolStripMenuItem menuEasy;
+		private System.Windows.Forms.ToolStripMenuItem menuMedium;
+		private System.Windows.Forms.ToolStripMenuItem menuHard;
+		private System.Windows.Forms.ToolStripMenuItem menuHarder;
 		private System.Windows.Forms.ToolStripMenuItem menuSave;
 		private System.Windows.Forms.ToolStripMenuItem menuOpen;
 		private System.Windows.Forms.ToolStripMenuItem menuClose;
@@ -44,10 +44,10 @@ namespace Sudoku.Net
 			this.menuStrip1 = new System.Windows.Forms.MenuStrip();
 			this.spelToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.nyttToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.menuItem2 = new System.Windows.Forms.ToolStripMenuItem();
-			this.menuItem3 = new System.Windows.Forms.ToolStripMenuItem();
-			this.menuItem4 = new System.Windows.Forms.ToolStripMenuItem();
-			this.menuItem5 = new System.Windows.Forms.ToolStripMenuItem();
+			this.menuEasy = new System.Windows.Forms.ToolStripMenuItem();
+			this.menuMedium = new System.Windows.Forms.ToolStripMenuItem();
+			this.menuHard = new System.Windows.Forms.ToolStripMenuItem();
+			this.menuHarder = new System.Windows.Forms.ToolStripMenuItem();
 			this.menuSave = new System.Windows.Forms.ToolStripMenuItem();
 			this.menuOpen = new System.Windows.Forms.ToolStripMenuItem();
 			this.menuClose = new System.Windows.Forms.ToolStripMenuItem();
@@ -82,37 +82,37 @@ namespace Sudoku.Net
 			// nyttToolStripMenuItem
 			// 
 			this.nyttToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-			this.menuItem2,
-			this.menuItem3,
-			this.menuItem4,
-			this.menuItem5});
+			this.menuEasy,
+			this.menuMedium,
+			this.menuHard,
+			this.menuHarder});
 			this.nyttToolStripMenuItem.Name = "nyttToolStripMenuItem";
 			this.nyttToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
 			this.nyttToolStripMenuItem.Text = "Nytt";
 			// 
-			// menuItem2
+			// menuEasy
 			// 
-			this.menuItem2.Name = "menuItem2";
-			this.menuItem2.Size = new System.Drawing.Size(152, 22);
-			this.menuItem2.Text = "Lätt";
+			this.menuEasy.Name = "menuEasy";
+			this.menuEasy.Size = new System.Drawing.Size(152, 22);
+			this.menuEasy.Text = "Lätt";
 			// 
-			// menuItem3
+			// menuMedium
 			// 
-			this.menuItem3.Name = "menuItem3";
-			this.menuItem3.Size = new System.Drawing.Size(152, 22);
-			this.menuItem3.Text = "Medium";
+			this.menuMedium.Name = "menuMedium";
+			this.menuMedium.Size = new System.Drawing.Size(152, 22);
+			this.menuMedium.Text = "Medium";
 			// 
-			// menuItem4
+			// menuHard
 			// 
-			this.menuItem4.Name = "menuItem4";
-			this.menuItem4.Size = new System.Drawing.Size(152, 22);
-			this.menuItem4.Text = "Svår";
+			this.menuHard.Name = "menuHard";
+			this.menuHard.Size = new System.Drawing.Size(152, 22);
+			this.menuHard.Text = "Svår";
 			// 
-			// menuItem5
+			// menuHarder
 			// 
-			this.menuItem5.Name = "menuItem5";
-			this.menuItem5.Size = new System.Drawing.Size(152, 22);
-			this.menuItem5.Text = "Svårare";
+			this.menuHarder.Name = "menuHarder";
+			this.menuHarder.Size = new System.Drawing.Size(152, 22);
+			this.menuHarder.Text = "Svårare";
 			// 
 			// menuSave
 			// 

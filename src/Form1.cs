@@ -39,10 +39,10 @@ namespace Sudoku.Net {
 			this.Closing+=new System.ComponentModel.CancelEventHandler(this.MyClose);
 			
 			menuClose.Click+=new EventHandler(MenuHandler);
-			menuItem2.Click+=new EventHandler(MenuHandler);
-			menuItem3.Click+=new EventHandler(MenuHandler);
-			menuItem4.Click+=new EventHandler(MenuHandler);
-			menuItem5.Click+=new EventHandler(MenuHandler);
+			menuEasy.Click+=new EventHandler(MenuHandler);
+			menuMedium.Click+=new EventHandler(MenuHandler);
+			menuHard.Click+=new EventHandler(MenuHandler);
+			menuHarder.Click+=new EventHandler(MenuHandler);
 			menuSave.Click+=new EventHandler(MenuHandler);
 			menuOpen.Click+=new EventHandler(MenuHandler);
 			menuRemember.Click+=new EventHandler(RememberState);
