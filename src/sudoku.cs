@@ -70,9 +70,9 @@ Note that the setting methods only change user set cells.
 		/// </param>
 		public void Save(string filename) {
 			// Close flushes the writer; without it buffered rows may never reach the file.
-			StreamWriter sr = new StreamWriter(filename);
-			grid.ToFile(sr);
-			sr.Close();
+			StreamWriter sw = new StreamWriter(filename);
+			grid.ToFile(sw);
+			sw.Close();
 		}
 		
 		/// <summary>
@@ -238,8 +238,8 @@ Note that the setting methods only change user set cells.
 		// It may not change the given bytes
 		private byte[,] playfield = new byte[9, 9];
 		
-		//For algorithm reasons, this variable is used to temporarily
-		//hold values during testing
+		//Holds the playfield that Remember stores
+		//and Recall brings back
 		private byte[,] memory = new byte[9, 9];
 
 		// These are the values to return when to find out
@@ -328,12 +328,12 @@ Note that the setting methods only change user set cells.
 			// Fills empty cells of state in place, always branching on the cell with fewest
 			// candidates. Returns true with state complete, or false with state as it was. A grid
 			// with no empty cell returns false.
-			byte[] M;
-			byte[] min = new byte[9];
+			byte[] candidates;
+			byte[] minCandidates = new byte[9];
 			
-			Position minp = new Position(-1, -1);
-			int minQ = 10; //No possibility can get higher than 9
-			int Q;
+			Position minPosition = new Position(-1, -1);
+			int minCount = 10; //No possibility can get higher than 9
+			int count;
 			int remain = 0;
 			// Find the spot with the least amount of possible numbers
 			// This should help the algorithm to quit the function faster
@@ -341,29 +341,29 @@ Note that the setting methods only change user set cells.
 				for(int x=0; x<9; x++) {
 					if(state[x, y] == NONSET) {
 						remain++;
-						Q = 0;
+						count = 0;
 						Position p = new Position(x, y);
-						M=Hint(p, state);
+						candidates=Hint(p, state);
 						for(int i=1; i<10; i++) {
-							if(M[i] != NONSET) Q++;
+							if(candidates[i] != NONSET) count++;
 						}
-						if(minQ > Q) {
+						if(minCount > count) {
 							// Failsafe
-							if(Q==0) return false;
-							min = M;
-							minp = p;
-							minQ = Q;
+							if(count==0) return false;
+							minCandidates = candidates;
+							minPosition = p;
+							minCount = count;
 						}
 					}
 				}
 			}
 			// No position at all possible
-			if(minp.x==-1 && minp.y==-1) return false;
+			if(minPosition.x==-1 && minPosition.y==-1) return false;
 
 			// Decide what to try
-			foreach(byte n in min) {
+			foreach(byte n in minCandidates) {
 				if(n != NONSET) {
-					state[minp.x, minp.y] = n;
+					state[minPosition.x, minPosition.y] = n;
 					// Only spot, must be done
 					if(remain == 1) {
 						if(!this.solved) {
@@ -380,7 +380,7 @@ Note that the setting methods only change user set cells.
 						return true;
 					}
 					// Undo before the next candidate so a failed branch leaves no trace.
-					state[minp.x, minp.y] = NONSET;
+					state[minPosition.x, minPosition.y] = NONSET;
 				}
 			}
 			return false;
@@ -424,14 +424,14 @@ Note that the setting methods only change user set cells.
 
 			// How many values that may be taken away
 			// by the advanced algorithm
-			int statement=0;
+			int advancedRemovals=0;
 			
 			// Tries left in the current stage
-			int time;
+			int triesLeft;
 			
 			// The maximum amount of possible values
 			// on a spot that is taken away
-			int multGiveables=0;
+			int maxPossible=0;
 			
 			// Preserves the solution
 			given = Copy(solution);
@@ -441,31 +441,31 @@ Note that the setting methods only change user set cells.
 				for(int j =0; j<9; j++)
 					spots.Add(new Position(j, i));
 			
-			// statement caps removals in the second stage: 10 for Lätt, 81 (no real cap)
-			// otherwise. multGiveables is the most candidates a removed spot may have. An
+			// advancedRemovals caps removals in the second stage: 10 for Lätt, 81 (no real cap)
+			// otherwise. maxPossible is the most candidates a removed spot may have. An
 			// unmatched name leaves both 0 and skips the second stage.
 			switch(difficulty) {
 				case "Lätt":
-					statement = 10;
-					multGiveables = 4;
+					advancedRemovals = 10;
+					maxPossible = 4;
 					break;
 				case "Medium":
-					statement = 81;
-					multGiveables = 4;
+					advancedRemovals = 81;
+					maxPossible = 4;
 					break;
 				case "Svår":
-					statement = 81;
-					multGiveables = 6;
+					advancedRemovals = 81;
+					maxPossible = 6;
 					break;
 				case "Svårare":
-					statement = 81;
-					multGiveables = 9;
+					advancedRemovals = 81;
+					maxPossible = 9;
 					break;
 			}
 			
 			// Remove the ones that are always available to remove
 			// Take away maximum of 81 spots during this stage
-			for(time=81; time>0; time--) {
+			for(triesLeft=81; triesLeft>0; triesLeft--) {
 				// 81 random draws; a spot can be drawn again until it is removed from the list.
 				int index = r.Next(spots.Count);
 				Position testPosition = (Position)spots[index];
@@ -477,18 +477,18 @@ Note that the setting methods only change user set cells.
 				}
 			}
 			
-			// The second stage gets one draw per spot still listed and stops early once statement
-			// removals are done.
-			time = spots.Count;
+			// The second stage gets one draw per spot still listed and stops early once
+			// advancedRemovals spots are removed.
+			triesLeft = spots.Count;
 			// Remove the ones that needs a little bit more processing time
-			for(; statement>0 && time>0; time--) {
+			for(; advancedRemovals>0 && triesLeft>0; triesLeft--) {
 				int index = r.Next(spots.Count);
 				Position testPosition = (Position)spots[index];
 				
 				// Test
-				if(IsAdvancedUnique(given, testPosition, multGiveables)) {
+				if(IsAdvancedUnique(given, testPosition, maxPossible)) {
 					given[testPosition.x, testPosition.y] = NONSET;
-					statement--;
+					advancedRemovals--;
 					spots.RemoveAt(index);
 				}
 			}
@@ -656,38 +656,38 @@ Note that the setting methods only change user set cells.
 			int row = 0;
 
 			//To strings
-			string[] aux1;
+			string[] fields;
 
 			line = file.ReadLine();
 			// Loop to read row by row
 			while(line != null) {
-				aux1 = line.Split(new char[1]{';'});
+				fields = line.Split(new char[1]{';'});
 
 				// Lines without exactly three fields, and unknown grid names, are skipped. A
 				// non-numeric or out-of-range row index, or a value shorter than nine characters,
 				// throws.
-				if(aux1.Length == 3){
+				if(fields.Length == 3){
 					//Row index
-					row = int.Parse(aux1[1]);
-					switch(aux1[0]) {
+					row = int.Parse(fields[1]);
+					switch(fields[0]) {
 						//Solution
 						case "solution" :
 							for(int i=0; i<9; ++i) {
 								// Subtracting 48 ('0') turns a digit character into its value: '7'
 								// gives 7.
-								solution[i,row] = (byte)(aux1[2][i]-48);
+								solution[i,row] = (byte)(fields[2][i]-48);
 							}
 							break;
 						//Givens
 						case "given" :
 							for(int i=0; i<9; ++i) {
-								given[i,row]      = (byte)(aux1[2][i]-48);
+								given[i,row]      = (byte)(fields[2][i]-48);
 							}
 							break;
 						//Playfield
 						case "playfield" :
 							for(int i=0; i<9; ++i) {
-								playfield[i,row]  = (byte)(aux1[2][i]-48);
+								playfield[i,row]  = (byte)(fields[2][i]-48);
 							}
 							break;
 					}
@@ -756,13 +756,13 @@ Note that the setting methods only change user set cells.
 		
 		// Stores a hints of possible values
 		// in the bytes of the given spot
-		public byte[] Hint(Position p, byte[,] grid, byte[] M) {
+		public byte[] Hint(Position p, byte[,] grid, byte[] candidates) {
 			// First all in a row and a column
 			for(int i=0; i<9; i++) {
-				// M is indexed by digit; an empty cell only clears M[0], which is already 0. A 5
-				// in the row sets M[5] to 0.
-				M[grid[p.x, i]] = NONSET;
-				M[grid[i, p.y]] = NONSET;
+				// candidates is indexed by digit; an empty cell only clears candidates[0], which is
+				// already 0. A 5 in the row sets candidates[5] to 0.
+				candidates[grid[p.x, i]] = NONSET;
+				candidates[grid[i, p.y]] = NONSET;
 			}
 			
 			// Index of block by division, round down, multiply by 3
@@ -772,27 +772,27 @@ Note that the setting methods only change user set cells.
 			// Then in the block
 			for(int j=blockx; j<(blockx+3); j++) {
 				for(int k=blocky; k<(blocky+3); k++) {
-					M[grid[j, k]] = NONSET;
+					candidates[grid[j, k]] = NONSET;
 				}
 			}
-			return M;
+			return candidates;
 		}
 		
 		// The testing alg are wrapped in a private function
 		private byte[] Hint(Position p, byte[,] grid) {
-			byte[] M = new byte[]{0,1,2,3,4,5,6,7,8,9};
-			M[0] = NONSET;
-			return Hint(p, grid, M);
+			byte[] candidates = new byte[]{0,1,2,3,4,5,6,7,8,9};
+			candidates[0] = NONSET;
+			return Hint(p, grid, candidates);
 		}
 		
 		// Fills out all possibilities on the given point
 		public byte[] Hint(Position p) {
-			byte[] M = new byte[]{0,1,2,3,4,5,6,7,8,9};
-			M[0] = NONSET;
+			byte[] candidates = new byte[]{0,1,2,3,4,5,6,7,8,9};
+			candidates[0] = NONSET;
 			
 			// Candidates must avoid both the givens and the player's digits.
-			M = Hint(p, given, M);
-			return Hint(p, playfield, M);
+			candidates = Hint(p, given, candidates);
+			return Hint(p, playfield, candidates);
 		}
 		
 		// Sets a value from the playfield if it is not set as a given value
