@@ -839,7 +839,7 @@ Note that the setting methods only change user set cells.
 		
 		// Controls whether a value is given
 		public bool IsGiven(Position p) {
-			return (given[p.x, p.y]==NONSET) ? false : true ;
+			return given[p.x, p.y]!=NONSET;
 		}
 		
 		// Controls if the game is finished
